@@ -96,8 +96,7 @@ public class AnimalPickupController : PickUpController
         rb.isKinematic = false;
         runaway.isBeingHeld = false;
         runaway.agent.enabled = false;
-        // Unlike AnimalPickup.Drop, the collider stays disabled after a throw here.
-        animalCollider.enabled = false;
+        animalCollider.enabled = true;
         runaway.isMoving = false;
         isHolding = false;
     }

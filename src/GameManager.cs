@@ -121,10 +121,10 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // Escape is ignored in Start state; once play has begun the flag flips on every press,
+        // even while the controls panel is open and neither branch below runs.
+        if (Input.GetKeyUp(KeyCode.Escape) && State != GameState.Start)
         {
-            // The flag flips on every Escape, even when neither branch below runs, so the next
-            // press may do nothing visible.
             cursorState = !cursorState;
             // Pausing is blocked in Start state and while the controls panel is open.
             if (cursorState == true && State != GameState.Start && !controlsPanel.activeSelf)
