@@ -196,12 +196,12 @@ namespace UnityEngine
             get { return isEnabled; }
             set
             {
-                if (isEnabled != value && awake && gameObject.activeInHierarchy)
+                bool changed = isEnabled != value;
+                isEnabled = value;
+                if (changed && awake && gameObject.activeInHierarchy)
                 {
-                    isEnabled = value;
                     Engine.Send(this, value ? "OnEnable" : "OnDisable");
                 }
-                isEnabled = value;
             }
         }
     }

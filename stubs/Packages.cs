@@ -109,7 +109,7 @@ namespace UnityEngine.InputSystem
     public class InputAction
     {
         private object value;
-        public bool enabled { get; private set; }
+        private bool enabled;
 
         public event Action<CallbackContext> performed;
 

@@ -51,7 +51,7 @@ public class PlayerTests : SceneTest
         Assert.True(once > 0);
         onFoot.Jump.Press();
         Engine.Frame(0.1f);
-        Assert.True(scene.player.transform.position.y < 2 * once);
+        Assert.True(scene.player.transform.position.y < 1.9f * once);
         for (int i = 0; i < 20; ++i)
         {
             Engine.Frame(0.1f);
