@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: objects, components and the registry of live GameObjects.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
