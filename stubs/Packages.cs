@@ -141,9 +141,9 @@ namespace UnityEngine.InputSystem
         /// </summary>
         public void Press()
         {
-            if (enabled && performed != null)
+            if (enabled)
             {
-                performed(new CallbackContext());
+                performed?.Invoke(new CallbackContext());
             }
         }
 
