@@ -131,6 +131,7 @@ public class GameManager : MonoBehaviour
             {
                 Debug.Log("true");
                 m_GameState = GameState.Paused;
+                logic.enabled = false;
                 controlPanel.gameObject.SetActive(true);
                 Cursor.visible = true;
                 Cursor.lockState = CursorLockMode.None;
@@ -141,6 +142,7 @@ public class GameManager : MonoBehaviour
             {
                 Debug.Log("false");
                 m_GameState = GameState.Playing;
+                logic.enabled = true;
                 controlPanel.gameObject.SetActive(false);
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;

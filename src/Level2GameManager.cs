@@ -118,6 +118,7 @@ public class Level2GameManager : MonoBehaviour
                 Cursor.visible = true;
                 Cursor.lockState = CursorLockMode.None;
                 m_GameState = GameState.Paused;
+                logic.enabled = false;
                 controlPanel.gameObject.SetActive(true);
 
             }
@@ -126,6 +127,7 @@ public class Level2GameManager : MonoBehaviour
                 Cursor.visible = false;
                 Cursor.lockState = CursorLockMode.Locked;
                 m_GameState = GameState.Playing;
+                logic.enabled = true;
                 controlPanel.gameObject.SetActive(false);
             }
         }

@@ -18,9 +18,9 @@ public class OnTriggerPoof : MonoBehaviour
 	void Awake()
 	{
         source = GameObject.FindGameObjectWithTag("AnimalContainer").GetComponent<AudioSource>();
-		// Spawns one copy of the prefab at wake; the prefab asset itself is then hidden so later
-		// copies start inactive.
-		smokeParticles = Instantiate(smokePrefab).GetComponent<VisualEffectAsset>();
+		// Takes the effect's asset from the prefab, which is then hidden so later copies start
+		// inactive.
+		smokeParticles = smokePrefab.GetComponent<VisualEffect>().visualEffectAsset;
 		//this is where u hide the smoke
 		smokePrefab.gameObject.SetActive(false);
     }

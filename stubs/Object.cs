@@ -127,6 +127,11 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            // As the engine does, only a component or an interface may be asked for.
+            if (!typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsInterface)
+            {
+                throw new System.ArgumentException(typeof(T).Name + " is not a component or an interface");
+            }
             foreach (Component component in components)
             {
                 if (component is T found)

@@ -75,6 +75,7 @@ namespace UnityEngine.VFX
     public class VisualEffect : Behaviour
     {
         public int playCount;
+        public VisualEffectAsset visualEffectAsset;
 
         public void Play()
         {

@@ -15,6 +15,7 @@ public class AnimalTests : SceneTest
         Level1 scene = Play();
         GameObject animal = scene.manager.animals[0];
         OnTriggerPoof poof = animal.GetComponent<OnTriggerPoof>();
+        Assert.False(poof.smokePrefab.activeSelf);
         Poof(animal, scene.player);
         animal.transform.SetParent(scene.pit.transform);
         Poof(animal, scene.pit);

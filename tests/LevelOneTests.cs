@@ -65,7 +65,12 @@ public class LevelOneTests : SceneTest
         Assert.True(manager.controlPanel.activeSelf);
         Assert.True(Cursor.visible);
         Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        float timer = manager.logic.timer;
+        Engine.Frame(1);
+        Assert.Equal(timer, manager.logic.timer);
         Press(KeyCode.Escape);
+        Engine.Frame(1);
+        Assert.True(manager.logic.timer < timer);
         Assert.Equal(GameManager.GameState.Playing, manager.State);
         Assert.False(manager.controlPanel.activeSelf);
         Assert.Equal(CursorLockMode.Locked, Cursor.lockState);

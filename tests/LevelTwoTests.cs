@@ -35,13 +35,20 @@ public class LevelTwoTests : SceneTest
     }
 
     [Fact]
-    public void EnterStartsTheLevelAndTimeOutEndsIt()
+    public void EnterStartsTheLevelPauseHoldsTheTimerAndTimeOutEndsIt()
     {
         Assert.Equal("Oh no! \n the animals made it closer to the village.. \n save the village! \n (press enter)", manager.mainText.text);
         Assert.False(manager.speedBoosts[0].activeSelf || manager.animals[0].activeSelf || scene.player.activeSelf);
         Press(KeyCode.Return);
         Assert.True(manager.speedBoosts[0].activeSelf && manager.animals[0].activeSelf && scene.player.activeSelf);
         Assert.True(manager.logic.enabled && manager.timerText.gameObject.activeSelf);
+        Press(KeyCode.Escape);
+        float timer = manager.logic.timer;
+        Engine.Frame(1);
+        Assert.Equal(timer, manager.logic.timer);
+        Press(KeyCode.Escape);
+        Engine.Frame(1);
+        Assert.True(manager.logic.timer < timer);
 
         manager.logic.timer = 0;
         Engine.Frame(0.1f);
