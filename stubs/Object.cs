@@ -21,12 +21,6 @@ namespace UnityEngine
             return Engine.objects.Where(o => includeInactive || o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = (GameObject)(Object)original;
-            return Instantiate(original, source.transform.position, source.transform.rotation);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = (GameObject)(Object)original;
