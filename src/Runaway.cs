@@ -43,12 +43,12 @@ public class Runaway : MonoBehaviour
         {
             // Unit vector from animal to player; subtracting it moves the target away from the
             // player.
-            Vector3 distanceToPlayer = (player.position - transform.position).normalized;
+            Vector3 directionToPlayer = (player.position - transform.position).normalized;
             if (other.CompareTag("Player"))
             {
                 // Target is displacementDist units straight away; e.g. player 2 units east with
                 // displacementDist 5 gives a point 5 units west.
-                MoveToPos(transform.position - distanceToPlayer * displacementDist);
+                MoveToPos(transform.position - directionToPlayer * displacementDist);
                 isMoving = true;
             }
         }
